@@ -6,6 +6,6 @@ public class SpawnFollow : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        transform.localPosition = new Vector3(transform.localPosition.x, playerTrans.transform.localPosition.y, 0);
+        transform.localPosition = new Vector3(transform.localPosition.x, playerTrans.localPosition.y, 0);
     }
 }
