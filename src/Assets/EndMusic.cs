@@ -33,13 +33,13 @@ public class EndMusic : MonoBehaviour
         {
             isTriggered = true;
             music.Play();
-            StartCoroutine(ENDGAME());
+            StartCoroutine(EndGame());
             oxygenManager.DontDie();
             fadeToGrey.SetTrigger("Fade");
         }   
     }
 
-    IEnumerator ENDGAME(){
+    IEnumerator EndGame(){
         yield return new WaitForSeconds(10);
         SceneManager.LoadScene(S);
     }
